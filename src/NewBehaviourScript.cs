@@ -1,0 +1,19 @@
+/*
+ * Has no behavior, because both Start and Update are empty.
+ */
+using UnityEngine;
+
+public class NewBehaviourScript : MonoBehaviour
+{
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        
+    }
+}
