@@ -47,8 +47,8 @@ public class Loadding : MonoBehaviour
             }
             else
             {
-                // Even count example: 4 children sit at -24.45, 24.45, 73.35 and 122.25.
-                _childUpPos[i] = Vector3.right * (-((transform.childCount / 2 - i - 1) * _minDistance) + 0.5f * _minDistance);
+                // Even count example: 4 children sit at -73.35, -24.45, 24.45 and 73.35.
+                _childUpPos[i] = Vector3.right * (-((transform.childCount / 2 - i) * _minDistance) + 0.5f * _minDistance);
             }
             _childRects[i].localPosition = _childUpPos[i];
         }

@@ -35,7 +35,7 @@ public class Singleton<T> : MonoBehaviour where T : Singleton<T>
     }
 
 
-    protected virtual void Ondestory()
+    protected virtual void OnDestroy()
     {
         if (instance == this)
         {
