@@ -18,10 +18,12 @@ public abstract class GameTest
         Page.Open(typeof(YYGSDK).Assembly);
         Page.navigated.Clear();
         Page.dismissReward = false;
+        Page.adPlatformType = 0;
+        Page.canShowReward = 1;
         AndroidAdapter.instance = new AndroidAdapter();
         PlayerPrefsManager.levelNumber = PlayerPrefsManager.cleared = 0;
         IconFilling._countOfCubes = 0;
-        LevelManager.IsBoomerangCaught = false;
+        LevelManager.IsBoomerangCaught = EnemyJumpCollider.isJumping = false;
         UIMa.m_i = 0;
         YYGSDK.Instance = null;
         YYGSDK.forgames = new List<ForgamesItem>();

@@ -129,8 +129,6 @@ public class PageTests : GameTest
         Page.canShowReward = 0;
         Assert.Equal(AdPlatformType.en_GAMEDISTRIBUTION, YYGSDK.getAdPlatformType());
         Assert.False(YYGSDK.canShowReward());
-        Page.adPlatformType = 0;
-        Page.canShowReward = 1;
     }
 
     [Fact]

@@ -43,11 +43,6 @@ namespace UnityEngine
             t = Mathf.Clamp01(t);
             return a + (b - a) * t;
         }
-
-        public override string ToString()
-        {
-            return $"({x:0.##}, {y:0.##}, {z:0.##})";
-        }
     }
 
     public struct Quaternion

@@ -32,7 +32,6 @@ namespace UnityEngine.Networking
 
     public class UnityWebRequestAsyncOperation
     {
-        public bool isDone = true;
     }
 
     public class UnityWebRequest
