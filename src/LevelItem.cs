@@ -55,6 +55,7 @@ public class LevelItem : MonoBehaviour
 
     void ThisEvent()
     {
+        IconFilling._countOfCubes = 0;
         SceneManager.LoadScene(_levelID);
     }
 }

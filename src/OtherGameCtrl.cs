@@ -100,6 +100,7 @@ public class OtherGameCtrl : MonoBehaviour {
 
                         image.sprite = YYGSDK.forgames[i].sprite;
                     }
+                    www.Dispose();
                 }
                 else
                 {

@@ -17,7 +17,7 @@ public class SlowMotionEffect : MonoBehaviour
 
     private void OnValidate()
     {
-        _slowMotionTimer = 0;
+        _slowMotionTimer = Mathf.Max(0, _slowMotionTimer);
     }
 
     

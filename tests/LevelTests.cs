@@ -246,6 +246,8 @@ public class LevelTests : GameTest
     {
         var slow = Make<SlowMotionEffect>();
         Set(slow, "_slowMotionTimer", 1f);
+        // The editor validates the component after each inspector edit; the timer must survive it.
+        slow.gameObject.SendMessage("OnValidate");
         var cube = Cube();
         Engine.Run(0.5f);
         Assert.Equal(1f, Time.timeScale);
@@ -341,10 +343,17 @@ public class LevelTests : GameTest
         var stars = items[0].GetChild(1);
         Assert.Equal(Color.yellow, stars.GetChild(1).GetComponent<Image>().color);
         Assert.Equal(Color.white, stars.GetChild(2).GetComponent<Image>().color);
+        // A cube left standing in this level must not count in the next one.
+        Cube();
+        Engine.Frame();
+        Engine.Scene(2, () => { Make<IconFilling>(null, typeof(Image)); Cube(); });
         items[1].GetComponent<Button>().onClick.Invoke();
         Engine.Frame();
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         Assert.True(GameDateManager.instance.isShowNextAd);
+        Hit(UnityEngine.Object.FindObjectOfType<ImageCube>(), Boomerang());
+        Engine.Frame();
+        Assert.Equal(1f, UnityEngine.Object.FindObjectOfType<IconFilling>().GetComponent<Image>().fillAmount);
     }
 
     [Fact]

@@ -126,6 +126,11 @@ namespace UnityEngine
             return Math.Clamp(value, 0f, 1f);
         }
 
+        public static float Max(float a, float b)
+        {
+            return Math.Max(a, b);
+        }
+
         public static float Lerp(float a, float b, float t)
         {
             return a + (b - a) * Clamp01(t);

@@ -58,6 +58,12 @@ namespace UnityEngine.Networking
             return new UnityWebRequestAsyncOperation();
         }
 
+        // Releases the downloaded bytes.
+        public void Dispose()
+        {
+            downloadHandler = null;
+        }
+
         internal static byte[] Fetch(string url, out string error, out bool httpError)
         {
             error = null;
