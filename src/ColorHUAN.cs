@@ -34,16 +34,16 @@ public class ColorHUAN : MonoBehaviour
     /// </summary>
     public void HUANYUAN()
     {
-        _one.color = new Color(0, 0, 0, 1);
-        _two.color = new Color(0, 0, 0, 1);
-        _three.color = new Color(0, 0, 0, 1);
-        _four.color = new Color(0, 0, 0, 1);
-        _five.color = new Color(0, 0, 0, 1);
-        _six.color = new Color(0, 0, 0, 1);
-        _seven.color = new Color(0, 0, 0, 1);
-        _eight.color = new Color(0, 0, 0, 1);
-        _nine.color = new Color(0, 0, 0, 1);
-        _ten.color = new Color(0, 0, 0, 1);
+        _one.color = Color.black;
+        _two.color = Color.black;
+        _three.color = Color.black;
+        _four.color = Color.black;
+        _five.color = Color.black;
+        _six.color = Color.black;
+        _seven.color = Color.black;
+        _eight.color = Color.black;
+        _nine.color = Color.black;
+        _ten.color = Color.black;
     }
     
     void Update()
@@ -53,67 +53,67 @@ public class ColorHUAN : MonoBehaviour
 
     /// <summary>
     /// One through Ten all follow this pattern: reset, store the level index, then colour their own
-    /// label; 255/255f gives 1.0 for the red channel.
+    /// label red.
     /// </summary>
     public void One()
     {
         HUANYUAN();
         PlayerPrefsManager.levelNumber = 1;
-        _one.color = new Color(255/255f, 0/255f, 0/255f, 1);
+        _one.color = Color.red;
     }
     public void Two()
     {
         HUANYUAN();
         PlayerPrefsManager.levelNumber = 2;
-        _two.color = new Color(255 / 255f, 0 / 255f, 0 / 255f, 1);
+        _two.color = Color.red;
     }
     public void Three()
     {
         HUANYUAN();
         PlayerPrefsManager.levelNumber = 3;
-        _three.color = new Color(255 / 255f, 0 / 255f, 0 / 255f, 1);
+        _three.color = Color.red;
     }
     public void Four()
     {
         HUANYUAN();
         PlayerPrefsManager.levelNumber = 4;
-        _four.color = new Color(255 / 255f, 0 / 255f, 0 / 255f, 1);
+        _four.color = Color.red;
     }
     public void Five()
     {
         HUANYUAN();
         PlayerPrefsManager.levelNumber = 5;
-        _five.color = new Color(255 / 255f, 0 / 255f, 0 / 255f, 1);
+        _five.color = Color.red;
     }
     public void Six()
     {
         HUANYUAN();
         PlayerPrefsManager.levelNumber = 6;
-        _six.color = new Color(255 / 255f, 0 / 255f, 0 / 255f, 1);
+        _six.color = Color.red;
     }
     public void Seven()
     {
         HUANYUAN();
         PlayerPrefsManager.levelNumber = 7;
-        _seven.color = new Color(255 / 255f, 0 / 255f, 0 / 255f, 1);
+        _seven.color = Color.red;
     }
     public void Eight()
     {
         HUANYUAN();
         PlayerPrefsManager.levelNumber = 8;
-        _eight.color = new Color(255 / 255f, 0 / 255f, 0 / 255f, 1);
+        _eight.color = Color.red;
     }
     public void Nine()
     {
         HUANYUAN();
         PlayerPrefsManager.levelNumber = 9;
-        _nine.color = new Color(255 / 255f, 0 / 255f, 0 / 255f, 1);
+        _nine.color = Color.red;
     }
     public void Ten()
     {
         HUANYUAN();
         PlayerPrefsManager.levelNumber = 10;
-        _ten.color = new Color(255 / 255f, 0 / 255f, 0 / 255f, 1);
+        _ten.color = Color.red;
     }
 
 
