@@ -20,7 +20,7 @@ public class IconFilling : MonoBehaviour
     void Update()
     {
         // Example: 8 cubes at Start with 2 left gives (8 - 2) / 8 = 0.75.
-        _image.fillAmount = (float)(_startCountOfCubes - _countOfCubes) / (float)_startCountOfCubes;
+        _image.fillAmount = (float)(_startCountOfCubes - _countOfCubes) / _startCountOfCubes;
 
     }
 }

@@ -62,15 +62,10 @@ public class IconFillingAnimation : MonoBehaviour
             {
                 if (gameObject.transform.localScale.x < _requiredSize.x)
                 {
-                    float _temp = 1;
-                    _temp += 0.1f;
-                    float _tempX = gameObject.transform.localScale.x;
-                    float _tempY = gameObject.transform.localScale.y;
-                    float _tempZ = gameObject.transform.localScale.z;
-                    gameObject.transform.localScale = new Vector3(_tempX * _temp, _tempY * _temp, _tempZ * _temp);
+                    gameObject.transform.localScale = gameObject.transform.localScale * 1.1f;
                     // Each grow step spends one frame's deltaTime; once _animationTimer reaches
                     // zero the icon no longer grows in this scene.
-                    _animationTimer -= 1 * Time.deltaTime;
+                    _animationTimer -= Time.deltaTime;
                 }
             }
         }
@@ -83,13 +78,8 @@ public class IconFillingAnimation : MonoBehaviour
 
                 if (gameObject.transform.localScale.x > _startIconScale.x)
                 {
-                    float _temp = 1;
-                    _temp += 0.1f;
-                    float _tempX = gameObject.transform.localScale.x;
-                    float _tempY = gameObject.transform.localScale.y;
-                    float _tempZ = gameObject.transform.localScale.z;
-                    gameObject.transform.localScale = new Vector3(_tempX / _temp, _tempY / _temp, _tempZ / _temp);
-                    _animationTimer2 -= 1 * Time.deltaTime;
+                    gameObject.transform.localScale = gameObject.transform.localScale / 1.1f;
+                    _animationTimer2 -= Time.deltaTime;
                 }
             }
         }

@@ -25,8 +25,7 @@ public class UIMa : MonoBehaviour
     {
         if (GameDateManager.instance.isShowHomeAd)
         {
-            Button[] _button = FindObjectsOfType<Button>();
-            foreach (var button in _button)
+            foreach (var button in FindObjectsOfType<Button>())
             {
                 button.enabled = false;
             }
@@ -34,22 +33,19 @@ public class UIMa : MonoBehaviour
                 Time.timeScale = 0;
             }).setAfterShowAd(()=> {
                 Time.timeScale = 1;
-                Button[] _button2 = FindObjectsOfType<Button>();
-                foreach (var button in _button2)
+                foreach (var button in FindObjectsOfType<Button>())
                 {
                     button.enabled = true;
                 }
                 
                 GameDateManager.instance.isShowHomeAd = false;
             }).setRewardComplete(()=> {
-                Button[] _button2 = FindObjectsOfType<Button>();
-                foreach (var button in _button2)
+                foreach (var button in FindObjectsOfType<Button>())
                 {
                     button.enabled = true;
                 }
             }).setewardDismissed(()=> {
-                Button[] _button2 = FindObjectsOfType<Button>();
-                foreach (var button in _button2)
+                foreach (var button in FindObjectsOfType<Button>())
                 {
                     button.enabled = true;
                 }
@@ -202,39 +198,33 @@ public class UIMa : MonoBehaviour
         _BJ.SetActive(false);
         _SelectLevel.SetActive(true);
         _SelectLevelBJ.SetActive(true);
-        Button[] _button = FindObjectsOfType<Button>();
-        foreach (var button in _button)
+        foreach (var button in FindObjectsOfType<Button>())
         {
             button.enabled = false;
         }
         AndroidAdapter.instance.showInterstitial(new AdapterListener().setBeforeShowAd(()=> {
             Time.timeScale = 0;
-            AudioSource[] _AudioSource = FindObjectsOfType<AudioSource>();
-            foreach (var audio in _AudioSource)
+            foreach (var audio in FindObjectsOfType<AudioSource>())
             {
                 audio.mute = true;
             }
         }).setAfterShowAd(()=> {
             Time.timeScale = 1;
-            AudioSource[] _AudioSource = FindObjectsOfType<AudioSource>();
-            foreach (var audio in _AudioSource)
+            foreach (var audio in FindObjectsOfType<AudioSource>())
             {
                 audio.mute = false;
             }
-            Button[] _button2 = FindObjectsOfType<Button>();
-            foreach (var button in _button2)
+            foreach (var button in FindObjectsOfType<Button>())
             {
                 button.enabled = true;
             }
         }).setRewardComplete(()=> {
-            Button[] _button2 = FindObjectsOfType<Button>();
-            foreach (var button in _button2)
+            foreach (var button in FindObjectsOfType<Button>())
             {
                 button.enabled = true;
             }
         }).setewardDismissed(()=> {
-            Button[] _button2 = FindObjectsOfType<Button>();
-            foreach (var button in _button2)
+            foreach (var button in FindObjectsOfType<Button>())
             {
                 button.enabled = true;
             }

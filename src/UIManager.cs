@@ -19,8 +19,7 @@ public class UIManager : MonoBehaviour
         {
             // Disabling the Button components rather than their objects keeps them visible but
             // ignores clicks while the ad is pending.
-            Button[] _button = FindObjectsOfType<Button>();
-            foreach (var button in _button)
+            foreach (var button in FindObjectsOfType<Button>())
             {
                 button.enabled = false;
             }
@@ -28,8 +27,7 @@ public class UIManager : MonoBehaviour
                 Time.timeScale = 0;
             }).setAfterShowAd(()=> {
                 Time.timeScale = 1;
-                Button[] _button2 = FindObjectsOfType<Button>();
-                foreach (var button in _button2)
+                foreach (var button in FindObjectsOfType<Button>())
                 {
                     button.enabled = true;
                 }
@@ -38,14 +36,12 @@ public class UIManager : MonoBehaviour
                 // just re-enable buttons.
                 GameDateManager.instance.isShowNextAd = false;
             }).setRewardComplete(()=> {
-                Button[] _button2 = FindObjectsOfType<Button>();
-                foreach (var button in _button2)
+                foreach (var button in FindObjectsOfType<Button>())
                 {
                     button.enabled = true;
                 }
             }).setewardDismissed(()=> {
-                Button[] _button2 = FindObjectsOfType<Button>();
-                foreach (var button in _button2)
+                foreach (var button in FindObjectsOfType<Button>())
                 {
                     button.enabled = true;
                 }
@@ -110,8 +106,7 @@ public class UIManager : MonoBehaviour
 
     public void SKIP()
     {
-        Button[] _button = FindObjectsOfType<Button>();
-        foreach (var button in _button)
+        foreach (var button in FindObjectsOfType<Button>())
         {
             button.enabled = false;
         }
@@ -121,20 +116,17 @@ public class UIManager : MonoBehaviour
         AndroidAdapter.instance.showInterstitial(new AdapterListener().setBeforeShowAd(()=> {
             Time.timeScale = 0;
             // Audio is muted here and unmuted after the ad, on top of freezing time.
-            AudioSource[] _AudioSource = FindObjectsOfType<AudioSource>();
-            foreach (var audio in _AudioSource)
+            foreach (var audio in FindObjectsOfType<AudioSource>())
             {
                 audio.mute = true;
             }
         }).setAfterShowAd(()=> {
             Time.timeScale = 1;
-            AudioSource[] _AudioSource = FindObjectsOfType<AudioSource>();
-            foreach (var audio in _AudioSource)
+            foreach (var audio in FindObjectsOfType<AudioSource>())
             {
                 audio.mute = false;
             }
-            Button[] _button = FindObjectsOfType<Button>();
-            foreach (var button in _button)
+            foreach (var button in FindObjectsOfType<Button>())
             {
                 button.enabled = true;
             }
@@ -152,14 +144,12 @@ public class UIManager : MonoBehaviour
 
             SceneManager.LoadScene(PlayerPrefsManager.levelNumber);
         }).setRewardComplete(()=> {
-            Button[] _button2 = FindObjectsOfType<Button>();
-            foreach (var button in _button2)
+            foreach (var button in FindObjectsOfType<Button>())
             {
                 button.enabled = true;
             }
         }).setewardDismissed(()=> {
-            Button[] _button2 = FindObjectsOfType<Button>();
-            foreach (var button in _button2)
+            foreach (var button in FindObjectsOfType<Button>())
             {
                 button.enabled = true;
             }

@@ -249,10 +249,8 @@ public class YYGSDK : MonoBehaviour
 	}
 	public string MidStrEx_New(string sourse, string startstr, string endstr)
 	{
-		string result = string.Empty;
 		string pattern = "(?<=(" + startstr + "))[.\\s\\S]*?(?=(" + endstr + "))";
-		result = new System.Text.RegularExpressions.Regex(pattern, System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.Singleline).Match(sourse).Value;
-		return result;
+		return new System.Text.RegularExpressions.Regex(pattern, System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.Singleline).Match(sourse).Value;
 	}
 	public bool isGD;
 	public bool isGamemonetize; 
