@@ -13,11 +13,11 @@ public class LevelItem : MonoBehaviour
     int _levelID;
     Text _thisText;
     Button _thisBtn;
-    GameObject StratParent;//  装始星星
+    GameObject _starParent;//  装始星星
     private void Awake()
     {
         // Child order is a layout rule: index 0 must hold the Text and index 1 the star images.
-        StratParent = transform.GetChild(1).gameObject;
+        _starParent = transform.GetChild(1).gameObject;
         _thisText = transform.GetChild(0).GetComponent<Text>();
         _thisBtn = GetComponent<Button>();
         _thisBtn.onClick.AddListener(ThisBtnClick);
@@ -42,7 +42,7 @@ public class LevelItem : MonoBehaviour
         {
            // The stored int under the level's number is its star count; a missing key reads as 0,
            // so an unplayed level keeps every star uncolored.
-           StratParent.transform.GetChild(i).gameObject.GetComponent<Image>().color = Color.yellow;
+           _starParent.transform.GetChild(i).gameObject.GetComponent<Image>().color = Color.yellow;
         }
     }
 

@@ -4,8 +4,8 @@
  * Each frame, Update checks two shared statics. If IconFilling._countOfCubes reaches zero with the
  * boomerang uncaught, it starts a win; if IsBoomerangCaught is set, it starts a loss. After one
  * second, the matching coroutine raises the panel animations, shows one interstitial ad with time
- * frozen and audio muted, and hides the in-game buttons. Num records a detected win so a later
- * catch cannot also start the loss.
+ * frozen and audio muted, and hides the in-game buttons. levelCompleted records a detected win so a
+ * later catch cannot also start the loss.
  */
 using System.Collections;
 using UnityEngine;
@@ -31,7 +31,7 @@ public class LevelManager : MonoBehaviour
     /// <summary>
     /// Becomes 1 once the win condition is seen and from then on blocks the loss branch.
     /// </summary>
-    int Num = 0;
+    int levelCompleted = 0;
 
     /// <summary>
     /// Update starts a new coroutine on every frame while a condition holds, so these flags keep
@@ -83,10 +83,11 @@ public class LevelManager : MonoBehaviour
         if (IconFilling._countOfCubes == 0 && IsBoomerangCaught == false)
         {
             StartCoroutine(LevelCompleted());
-            Num=1;
+            levelCompleted=1;
         }
-        // A catch before any win is detected starts Loss; after a win, Num keeps it from doing so.
-        if(IsBoomerangCaught ==true&& Num!=1)
+        // A catch before any win is detected starts Loss; after a win, levelCompleted keeps it from
+        // doing so.
+        if(IsBoomerangCaught ==true&& levelCompleted!=1)
         {
             StartCoroutine(Loss());
         }

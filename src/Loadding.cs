@@ -25,7 +25,7 @@ public class Loadding : MonoBehaviour
     /// <summary>
     /// 每一个点
     /// </summary>
-    Vector3[] _childUpPos;
+    Vector3[] _childStartPos;
     // Start is called before the first frame update
     void Start()
     {
@@ -36,21 +36,21 @@ public class Loadding : MonoBehaviour
             gameObject.SetActive(false);
         }
         _childRects = new RectTransform[transform.childCount];
-        _childUpPos = new Vector3[transform.childCount];
+        _childStartPos = new Vector3[transform.childCount];
         for (int i = 0; i < transform.childCount; i++)
         {
             _childRects[i] = transform.GetChild(i) as RectTransform;
             if (transform.childCount % 2 == 1)
             {
                 // Odd count example: 3 children sit at -48.9, 0 and 48.9.
-                _childUpPos[i] = Vector3.right * (-(transform.childCount / 2 - i) * _minDistance);
+                _childStartPos[i] = Vector3.right * (-(transform.childCount / 2 - i) * _minDistance);
             }
             else
             {
                 // Even count example: 4 children sit at -73.35, -24.45, 24.45 and 73.35.
-                _childUpPos[i] = Vector3.right * (-((transform.childCount / 2 - i) * _minDistance) + 0.5f * _minDistance);
+                _childStartPos[i] = Vector3.right * (-((transform.childCount / 2 - i) * _minDistance) + 0.5f * _minDistance);
             }
-            _childRects[i].localPosition = _childUpPos[i];
+            _childRects[i].localPosition = _childStartPos[i];
         }
     }
     // Update is called once per frame
@@ -63,7 +63,7 @@ public class Loadding : MonoBehaviour
         if (_timer >= _duration * 2)
         {
             //把当前的小球放回原来的位置
-            _childRects[_index].localPosition = _childUpPos[_index];
+            _childRects[_index].localPosition = _childStartPos[_index];
             //把下一个小球的下标递增
             _index++;
             if (_index > transform.childCount - 1)
@@ -77,13 +77,13 @@ public class Loadding : MonoBehaviour
         else if (_timer >= _duration)
         {
             //用差值计算设置的小球的位置
-            _childRects[_index].localPosition = Vector3.Lerp(_childUpPos[_index] + Vector3.up * _upDistance, _childUpPos[_index], (_timer - _duration) / _duration);
+            _childRects[_index].localPosition = Vector3.Lerp(_childStartPos[_index] + Vector3.up * _upDistance, _childStartPos[_index], (_timer - _duration) / _duration);
         }
         else
         {//当未超过一个运动的那段时间的话//使用插值来算出小球的一个位置并将其设置为当前小球的位置
             // Example with _duration 0.3 and _upDistance 20: at _timer 0.15 the dot is 10 units
             // up, and at 0.45 the falling branch above puts it 10 units up again.
-            _childRects[_index].localPosition = Vector3.Lerp(_childUpPos[_index], _childUpPos[_index] + Vector3.up * _upDistance, _timer / _duration);
+            _childRects[_index].localPosition = Vector3.Lerp(_childStartPos[_index], _childStartPos[_index] + Vector3.up * _upDistance, _timer / _duration);
         }
     }
 }

@@ -9,13 +9,13 @@ using UnityEngine.SceneManagement;
 
 public class Sound : MonoBehaviour
 {
-	private AudioSource BJYY;
+	private AudioSource _backgroundMusic;
 	public Image SoundOff;
 	public Sprite on;
 	public Sprite off;
 	void Start()
 	{
-		BJYY = FindObjectOfType<AudioSource>();
+		_backgroundMusic = FindObjectOfType<AudioSource>();
 		if (PlayerPrefs.HasKey("MyMusic"))
 		{
 			PlayerPrefs.GetInt("MyMusic", 1);

@@ -11,7 +11,7 @@ public class UIMa : MonoBehaviour
     public GameObject _SelectLevel;
     public GameObject _SelectLevelBJ;
     public GameObject Grid;
-    public static int m_i= 0;
+    public static int maskShownCount= 0;
     public GameObject mask;
 
     public GameObject PlayBtn;
@@ -65,9 +65,9 @@ public class UIMa : MonoBehaviour
             Agree.SetActive(true);
             mask.SetActive(false);
             CloseBtn.SetActive(false);
-            foreach (var glick in YinsiBtn)
+            foreach (var privacyButton in YinsiBtn)
             {
-                glick.SetActive(false);
+                privacyButton.SetActive(false);
             }
             return;
         }
@@ -76,9 +76,9 @@ public class UIMa : MonoBehaviour
         yinsi.SetActive(false);
         Agree.SetActive(false);
         CloseBtn.SetActive(true);
-        foreach (var glick in YinsiBtn)
+        foreach (var privacyButton in YinsiBtn)
         {
-                glick.SetActive(true);
+                privacyButton.SetActive(true);
         }
         Time.timeScale = 1;        
         ShowMenu();
@@ -94,16 +94,16 @@ public class UIMa : MonoBehaviour
             _SelectLevelBJ.SetActive(false);
             _mainPanel.SetActive(true);
         
-        if (m_i==0)
+        if (maskShownCount==0)
         {
             mask.SetActive(true);
             
             PlayBtn.SetActive(false);
 
-            StartCoroutine(maskmask());
-            foreach (var buts in YinsiBtn)
+            StartCoroutine(HideMask());
+            foreach (var privacyButton in YinsiBtn)
             {
-                buts.SetActive(false);
+                privacyButton.SetActive(false);
             }
             
         }
@@ -111,17 +111,17 @@ public class UIMa : MonoBehaviour
         {
             PlayBtn.gameObject.SetActive(true);
             mask.SetActive(false);
-            foreach (var glick in YinsiBtn)
+            foreach (var privacyButton in YinsiBtn)
             {
-                glick.SetActive(true);
+                privacyButton.SetActive(true);
             }
         }
         
     }
 
-    IEnumerator maskmask()
+    IEnumerator HideMask()
     {
-        m_i+=1;
+        maskShownCount+=1;
 
         yield return new WaitForSeconds(2);
 
@@ -129,9 +129,9 @@ public class UIMa : MonoBehaviour
         mask.SetActive(false);
         
         PlayBtn.gameObject.SetActive(true);
-        foreach (var glick in YinsiBtn)
+        foreach (var privacyButton in YinsiBtn)
         {
-                glick.SetActive(true);
+                privacyButton.SetActive(true);
         }
     }
 
@@ -140,9 +140,9 @@ public class UIMa : MonoBehaviour
         yinsi.SetActive(true);
         Agree.SetActive(false);
         CloseBtn.SetActive(true);
-        foreach (var glick in YinsiBtn)
+        foreach (var privacyButton in YinsiBtn)
         {
-                glick.SetActive(false);
+                privacyButton.SetActive(false);
         }
     }
 
@@ -152,9 +152,9 @@ public class UIMa : MonoBehaviour
         PlayerPrefs.SetInt("IsOnce",1);
         yinsi.SetActive(false);
         Agree.SetActive(false);
-        foreach (var glick in YinsiBtn)
+        foreach (var privacyButton in YinsiBtn)
         {
-                glick.SetActive(true);
+                privacyButton.SetActive(true);
         }
 
         ShowMenu();
@@ -171,9 +171,9 @@ public class UIMa : MonoBehaviour
 
     public void YinsiClose()
     {
-        foreach (var glick in YinsiBtn)
+        foreach (var privacyButton in YinsiBtn)
         {
-                glick.SetActive(true);
+                privacyButton.SetActive(true);
         }
     }
 

@@ -247,10 +247,10 @@ public class YYGSDK : MonoBehaviour
 		Time.timeScale = 0;
 		onRewardDismissed = null;
 	}
-	public string MidStrEx_New(string sourse, string startstr, string endstr)
+	public string MidStrEx_New(string source, string startstr, string endstr)
 	{
 		string pattern = "(?<=(" + startstr + "))[.\\s\\S]*?(?=(" + endstr + "))";
-		return new System.Text.RegularExpressions.Regex(pattern, System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.Singleline).Match(sourse).Value;
+		return new System.Text.RegularExpressions.Regex(pattern, System.Text.RegularExpressions.RegexOptions.Multiline | System.Text.RegularExpressions.RegexOptions.Singleline).Match(source).Value;
 	}
 	public bool isGD;
 	public bool isGamemonetize; 

@@ -21,8 +21,8 @@ public class particleColorChanger : MonoBehaviour
             {
                 // The module is a struct that writes through to its particle system, so assigning
                 // on this copy takes effect.
-                var hal = colorChangeList[i].colored_ParticleSystem[j].colorOverLifetime;
-                hal.color= colorChangeList[i].customer_Gradient;
+                var colorModule = colorChangeList[i].colored_ParticleSystem[j].colorOverLifetime;
+                colorModule.color= colorChangeList[i].customer_Gradient;
             }
         }
     }

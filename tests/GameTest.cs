@@ -24,7 +24,7 @@ public abstract class GameTest
         PlayerPrefsManager.levelNumber = PlayerPrefsManager.cleared = 0;
         IconFilling._countOfCubes = 0;
         LevelManager.IsBoomerangCaught = EnemyJumpCollider.isJumping = false;
-        UIMa.m_i = 0;
+        UIMa.maskShownCount = 0;
         YYGSDK.Instance = null;
         YYGSDK.forgames = new List<ForgamesItem>();
         quanju.instance = null;
