@@ -4,7 +4,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The level jobs J18-J28 and the rules they rest on.
+// The levels and the rules they rest on.
 public class LevelTests : GameTest
 {
     static LevelManager Manager(int items = 0)
@@ -36,7 +36,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J18_LevelStartResetsShowsButtonsAndOneAd()
+    public void LevelStartResetsShowsButtonsAndOneAd()
     {
         PlayerPrefsManager.levelNumber = 3;
         GameDateManager.instance.isShowNextAd = true;
@@ -76,7 +76,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J19_CubeHitCountsDownPlaysItsClipAndHides()
+    public void CubeHitCountsDownPlaysItsClipAndHides()
     {
         var cube = Cube();
         Cube();
@@ -105,7 +105,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J20_ProgressIconFillsAndPulses()
+    public void ProgressIconFillsAndPulses()
     {
         var icon = Make<IconFilling>(null, typeof(Image), typeof(IconFillingAnimation));
         var pulse = icon.GetComponent<IconFillingAnimation>();
@@ -123,7 +123,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J21_CatchLosesAfterOneSecondWithOneAd()
+    public void CatchLosesAfterOneSecondWithOneAd()
     {
         var adapter = new RecordingAdapter();
         AndroidAdapter.instance = adapter;
@@ -173,7 +173,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J22_EnemyJumpsOverTheBoomerang()
+    public void EnemyJumpsOverTheBoomerang()
     {
         var sidestep = Make<Enemy_sidestep>(null, typeof(Animator), typeof(CapsuleCollider));
         sidestep._boomerang = Go("Held");
@@ -196,7 +196,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J23_BarrelExplodesOnceAndHides()
+    public void BarrelExplodesOnceAndHides()
     {
         var barrel = Make<ExplosionBarrel>(null, typeof(MeshRenderer), typeof(AudioSource), typeof(BoxCollider));
         barrel.GetComponent<AudioSource>().clip = new AudioClip { name = "boom" };
@@ -221,7 +221,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J24_WinAfterOneSecondWithOneAdAndNoLaterLoss()
+    public void WinAfterOneSecondWithOneAdAndNoLaterLoss()
     {
         PlayerPrefsManager.levelNumber = 3;
         var manager = Manager();
@@ -242,7 +242,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J25_SlowMotionOnceNoCubeIsLeft()
+    public void SlowMotionOnceNoCubeIsLeft()
     {
         var slow = Make<SlowMotionEffect>();
         Set(slow, "_slowMotionTimer", 1f);
@@ -261,7 +261,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J26_NextButtonAdvancesSavesAndLoads()
+    public void NextButtonAdvancesSavesAndLoads()
     {
         PlayerPrefsManager.levelNumber = 3;
         Make<UIManager>().NextButton();
@@ -330,7 +330,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J27_LevelGridOpensSavedLevelsWithStarsAndLoadsOnClick()
+    public void LevelGridOpensSavedLevelsWithStarsAndLoadsOnClick()
     {
         PlayerPrefs.SetInt("Level", 2);
         PlayerPrefs.SetInt("1", 2);
@@ -357,7 +357,7 @@ public class LevelTests : GameTest
     }
 
     [Fact]
-    public void J28_Effects()
+    public void EffectsSpinFollowRecolourHideAndExpire()
     {
         var propeller = Make<Propeller>();
         var target = Go("Target");

@@ -6,7 +6,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The menu jobs J1-J10 and J17, and the rules they rest on.
+// The menu, the kept objects and the rules they rest on.
 public class MenuTests : GameTest
 {
     static UIMa Menu()
@@ -21,7 +21,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J1_FirstLaunchShowsThePolicyUntilAgreed()
+    public void FirstLaunchShowsThePolicyUntilAgreed()
     {
         var ui = Menu();
         Engine.Frame();
@@ -58,7 +58,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J2_MenuMaskLiftsAfterTwoSecondsOnlyTheFirstTime()
+    public void MenuMaskLiftsAfterTwoSecondsOnlyTheFirstTime()
     {
         PlayerPrefs.SetInt("IsOnce", 1);
         var ui = Menu();
@@ -79,7 +79,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J3_LevelSelectSwapsPanelsAroundOneAd()
+    public void LevelSelectSwapsPanelsAroundOneAd()
     {
         var adapter = new RecordingAdapter();
         AndroidAdapter.instance = adapter;
@@ -100,7 +100,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J4_HomeAdOnlyWithItsFlagWhichItClears()
+    public void HomeAdOnlyWithItsFlagWhichItClears()
     {
         Menu();
         Engine.Frame();
@@ -114,14 +114,14 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J5_MoreGamesOpensTheLeisurePage()
+    public void MoreGamesOpensTheLeisurePage()
     {
         Menu().MoreGame();
         Assert.Equal(1, AndroidAdapter.instance.leisureSubjects);
     }
 
     [Fact]
-    public void J6_ChosenLevelLabelAloneIsRed()
+    public void ChosenLevelLabelAloneIsRed()
     {
         var colors = Make<ColorHUAN>();
         var labels = typeof(ColorHUAN).GetFields().Where(f => f.FieldType == typeof(Text)).Select(f =>
@@ -139,7 +139,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J7_PlayLoadsTheChosenLevelOrTheFirst()
+    public void PlayLoadsTheChosenLevelOrTheFirst()
     {
         IconFilling._countOfCubes = 4;
         Make<LoadCurrentLevel>().LoadLeven();
@@ -151,7 +151,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J8_ClearedLevelsHideTheirLocks()
+    public void ClearedLevelsHideTheirLocks()
     {
         PlayerPrefsManager.cleared = 2;
         var locks = Make<JIESUO>();
@@ -161,7 +161,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J9_SoundToggleFlipsSpriteAndPref()
+    public void SoundToggleFlipsSpriteAndPref()
     {
         var sound = Make<Sound>();
         sound.SoundOff = Go("SoundBtn", null, typeof(Image)).GetComponent<Image>();
@@ -199,7 +199,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J10_LoadingDotsCentredAndBounceOneAtATime()
+    public void LoadingDotsCentredAndBounceOneAtATime()
     {
         Application.dataPath = Path.Combine(Path.GetTempPath(), "no-cnf");
         Sdk();
@@ -228,7 +228,7 @@ public class MenuTests : GameTest
     }
 
     [Fact]
-    public void J17_KeptObjectsHoldTheirFirstInstance()
+    public void KeptObjectsHoldTheirFirstInstance()
     {
         var first = Make<quanju>();
         Make<quanju>();

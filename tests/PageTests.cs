@@ -6,11 +6,11 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-// The web SDK's jobs J11-J16, through the page stand-in.
+// The web SDK, through the page stand-in.
 public class PageTests : GameTest
 {
     [Fact]
-    public void J11_LogoAndMoreGamesNavigate()
+    public void LogoAndMoreGamesNavigate()
     {
         var sdk = Sdk();
         var links = Make<LogoUICtrl>();
@@ -29,7 +29,7 @@ public class PageTests : GameTest
     }
 
     [Fact]
-    public void J12_TileShowsADownloadedGameAndNavigatesToIt()
+    public void TileShowsADownloadedGameAndNavigatesToIt()
     {
         Sdk();
         var tile = Make<OtherGameCtrl>(Go("Tiles").transform, typeof(Image));
@@ -74,7 +74,7 @@ public class PageTests : GameTest
     }
 
     [Fact]
-    public void J13_SdkStartsThroughThePageAndStaysAcrossScenes()
+    public void SdkStartsThroughThePageAndStaysAcrossScenes()
     {
         var sdk = Sdk();
         Engine.Frame();
@@ -109,7 +109,7 @@ public class PageTests : GameTest
     }
 
     [Fact]
-    public void J14_WebAdsFreezeAndMuteWhileShowing()
+    public void WebAdsFreezeAndMuteWhileShowing()
     {
         var sdk = Sdk();
         var music = Make<AudioSource>();
@@ -132,7 +132,7 @@ public class PageTests : GameTest
     }
 
     [Fact]
-    public void J15_TabVisibilityPausesAndResumesUnlessAnAdPlays()
+    public void TabVisibilityPausesAndResumesUnlessAnAdPlays()
     {
         var sdk = Sdk();
         sdk.gameObject.AddComponent<BrowserListening>();
@@ -153,7 +153,7 @@ public class PageTests : GameTest
     }
 
     [Fact]
-    public void J16_MidStrExTakesTheTextBetweenMarkers()
+    public void MidStrExTakesTheTextBetweenMarkers()
     {
         Assert.Equal("42", Sdk().MidStrEx_New("<id>42</id><id>7</id>", "<id>", "</id>"));
     }
