@@ -7,7 +7,7 @@ using UnityEngine;
 
 public class Loadding : MonoBehaviour
 {
-    float _minDistance = 48.9f;
+    float _spacing = 48.9f;
     public float _upDistance = 20;
     public float _duration = 0.3f;
     /// <summary>
@@ -43,12 +43,12 @@ public class Loadding : MonoBehaviour
             if (transform.childCount % 2 == 1)
             {
                 // Odd count example: 3 children sit at -48.9, 0 and 48.9.
-                _childStartPos[i] = Vector3.right * (-(transform.childCount / 2 - i) * _minDistance);
+                _childStartPos[i] = Vector3.right * (-(transform.childCount / 2 - i) * _spacing);
             }
             else
             {
                 // Even count example: 4 children sit at -73.35, -24.45, 24.45 and 73.35.
-                _childStartPos[i] = Vector3.right * (-((transform.childCount / 2 - i) * _minDistance) + 0.5f * _minDistance);
+                _childStartPos[i] = Vector3.right * (-((transform.childCount / 2 - i) * _spacing) + 0.5f * _spacing);
             }
             _childRects[i].localPosition = _childStartPos[i];
         }

@@ -8,7 +8,7 @@ using LitJson;
 
 
 public class OtherGameCtrl : MonoBehaviour {
-    static List<int> ids = new List<int>();
+    static List<int> usedIndexes = new List<int>();
 
     public int GetRandomIndex()
     {
@@ -23,10 +23,10 @@ public class OtherGameCtrl : MonoBehaviour {
             Debug.Log("while___________________________________");
             tempIndex = UnityEngine.Random.Range(0, YYGSDK.forgames.Count);
         }
-        while (ids.Contains(tempIndex));
+        while (usedIndexes.Contains(tempIndex));
 
-        ids.Add(tempIndex);
-        if(ids.Count == YYGSDK.forgames.Count) ids.Clear();
+        usedIndexes.Add(tempIndex);
+        if(usedIndexes.Count == YYGSDK.forgames.Count) usedIndexes.Clear();
 
         return tempIndex;
     }

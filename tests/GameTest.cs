@@ -29,7 +29,7 @@ public abstract class GameTest
         YYGSDK.forgames = new List<ForgamesItem>();
         quanju.instance = null;
         GameDateManager.instance.isShowHomeAd = GameDateManager.instance.isShowNextAd = false;
-        typeof(OtherGameCtrl).GetField("ids", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new List<int>());
+        typeof(OtherGameCtrl).GetField("usedIndexes", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new List<int>());
         for (int i = 0; i <= 10; i++)
         {
             Engine.Scene(i, () => { });
